@@ -103,8 +103,7 @@ namespace ClipCycler {
       } catch(Exception ex) {
         MessageBox.Show(ex.Message, "Could not register key");
       }
-
-      
+      HotkeyXmlChanged(this, new EventArgs());
     }
   }
 }
