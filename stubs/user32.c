@@ -43,10 +43,12 @@ static void *run(void *unused) {
     pthread_mutex_lock(&lock);
     if (changed) {
       XUngrabKey(display, AnyKey, AnyModifier, root);
-      for (int i = 0; i < MAX_HOTKEYS; i++) /* keycode 0 would be AnyKey */
-        if (hotkeys[i].used && keycode_of(hotkeys[i].vk))
-          XGrabKey(display, keycode_of(hotkeys[i].vk), mask_of(hotkeys[i].modifiers), root, False,
-                   GrabModeAsync, GrabModeSync);
+      for (int i = 0; i < MAX_HOTKEYS; i++) {
+        KeyCode code = hotkeys[i].used ? keycode_of(hotkeys[i].vk) : 0;
+        if (code) /* keycode 0 would be AnyKey */
+          XGrabKey(display, code, mask_of(hotkeys[i].modifiers), root, False, GrabModeAsync,
+                   GrabModeSync);
+      }
       changed = 0;
     }
     while (XPending(display)) {
@@ -97,7 +99,8 @@ int RegisterHotKey(long hwnd, int id, unsigned modifiers, unsigned vk) {
                (hotkeys[i].hwnd == hwnd && hotkeys[i].id == id);
     }
   }
-  if (!taken && slot >= 0) {
+  int ok = !taken && slot >= 0;
+  if (ok) {
     hotkeys[slot].hwnd = hwnd;
     hotkeys[slot].id = id;
     hotkeys[slot].modifiers = modifiers;
@@ -105,8 +108,8 @@ int RegisterHotKey(long hwnd, int id, unsigned modifiers, unsigned vk) {
     hotkeys[slot].used = changed = 1;
   }
   pthread_mutex_unlock(&lock);
-  if (taken || slot < 0) errno = 1409;
-  return !taken && slot >= 0;
+  if (!ok) errno = 1409;
+  return ok;
 }
 
 /* An unknown hotkey gives ERROR_HOTKEY_NOT_REGISTERED. */
