@@ -69,9 +69,7 @@ namespace ClipCycler {
       // entities.
       xmlTextReader.DtdProcessing = DtdProcessing.Prohibit;
       xmlTextReader.XmlResolver = null;
-      var hotkeyObj = (Hotkey) _hotkeySerializer.ReadObject(xmlTextReader);
-
-      return hotkeyObj;
+      return (Hotkey) _hotkeySerializer.ReadObject(xmlTextReader);
     }
 
     public HotkeySelector() {
